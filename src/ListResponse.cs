@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace jiInstall
+    {
+    class ListResponse
+        {
+        public int ID;
+        public string tx = "";
+        }
+    }

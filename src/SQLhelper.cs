@@ -15,7 +15,7 @@ namespace jiInstall
             string response = "0";
             try
                 {
-                var httpWebRequest = (HttpWebRequest)WebRequest.Create("https://functions-host.example/api/" + api);
+                var httpWebRequest = (HttpWebRequest)WebRequest.Create((Environment.GetEnvironmentVariable("JI_API_URL") ?? "https://functions-host.example/api/") + api);
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.Method = "POST";
 

@@ -130,13 +130,15 @@ namespace jiInstall
                     //If not, add rule port 
                     if (!jiRule)
                         {
-                        Process proc = new Process();
-                        proc.StartInfo.FileName = "netsh";
-                        proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        proc.StartInfo.Arguments = "advfirewall firewall add rule name=\"IxvoVik Port\" dir=in action=allow protocol=TCP localport=8970 profile=domain,private,public";
-                        proc.StartInfo.Verb = "runas";
-                        proc.Start();
-                        proc.WaitForExit();
+                        using (Process proc = new Process())
+                            {
+                            proc.StartInfo.FileName = "netsh";
+                            proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                            proc.StartInfo.Arguments = "advfirewall firewall add rule name=\"IxvoVik Port\" dir=in action=allow protocol=TCP localport=8970 profile=domain,private,public";
+                            proc.StartInfo.Verb = "runas";
+                            proc.Start();
+                            proc.WaitForExit();
+                            }
                         }
                     }
                 catch (Exception)

@@ -47,7 +47,7 @@ namespace jiInstall
             Byte[] iv = new byte[16];
             Byte[] output;
 
-            //Specify Hybrid Advanced Encryption Standard's key
+            //Specify AES key
             string keyString = "REPLACE_WITH_32_CHAR_AES_KEY_000";
 
             using (Aes aesAlg = Aes.Create())
@@ -76,7 +76,7 @@ namespace jiInstall
         public string aesD(string input)
             {
 
-            //Specify Hybrid Advanced Encryption Standard's key
+            //Specify AES key
             Byte[] iv = new byte[16];
             string keyString = "REPLACE_WITH_32_CHAR_AES_KEY_000";
             Byte[] data;

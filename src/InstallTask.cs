@@ -120,7 +120,7 @@ namespace jiInstall
                         string name = rule.Name;
                         name = name.ToLower().Replace(" ", "");
                         Int32 ports = 0;
-                        Int32.TryParse(rule.localPorts, out ports);
+                        Int32.TryParse(rule.LocalPorts, out ports);
                         if ((name.Contains("ixvovik")) && ports == 8970)
                             {
                             jiRule = true;
